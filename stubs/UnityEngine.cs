@@ -137,7 +137,7 @@ namespace UnityEngine
             prefs.Clear();
             foreach (string[] p in File.Exists(Engine.prefsFile) ? File.ReadAllLines(Engine.prefsFile).Select(l => l.Split('\t')) : [])
             {
-                prefs[p[0]] = p[1] == "int" ? int.Parse(p[2]) : float.Parse(p[2], CultureInfo.InvariantCulture);
+                prefs[p[0]] = p[1] == "int" ? (object)int.Parse(p[2]) : float.Parse(p[2], CultureInfo.InvariantCulture);
             }
         }
     }
