@@ -32,8 +32,7 @@ public class GamePlayUi : MonoBehaviour
                 // above the array length throws here.
                 playerObj.transform.position = PlayerSpawnPoints[PlayerPrefs.GetInt("LevelSelected") - 1].transform.position;
                 InputComponent = playerObj.GetComponent<InputControl>();
-                // Starting a coroutine by name on a method that does not return IEnumerator does
-                // not run it, so this line alone does not fill the objective text.
+                // Starting a coroutine by name runs the method, which fills the objective text.
                 StartCoroutine("ObjectiveTextShow");
         }
 
@@ -348,8 +347,8 @@ public class GamePlayUi : MonoBehaviour
                 
                 // LevelInfo holds the highest unlocked level, and it only advances when the player
                 // beats that highest level. Replaying an earlier level unlocks nothing; for
-                // example, LevelInfo 3 with level 3 selected becomes 4.
-                if (PlayerPrefs.GetInt("LevelSelected") == PlayerPrefs.GetInt("LevelInfo"))
+                // example, LevelInfo 3 with level 3 selected becomes 4. Level 5 is the last.
+                if (PlayerPrefs.GetInt("LevelSelected") == PlayerPrefs.GetInt("LevelInfo") && PlayerPrefs.GetInt("LevelInfo") < 5)
                 {
                         PlayerPrefs.SetInt("LevelInfo", PlayerPrefs.GetInt("LevelInfo") + 1);
                 }

@@ -6,7 +6,7 @@ public class SoundManager : MonoBehaviour {
     public AudioSource BgSound;
     public AudioClip ButtonClickedSound;
     // Use this for initialization
-    void start()
+    void Start()
     {
         BgSound.Play();
     }
