@@ -20,7 +20,14 @@ public static class Program
             : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer);
         for (string line; (line = Console.ReadLine()) != null;)
         {
-            Do(line);
+            try
+            {
+                Do(line);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine($"can't do: {line} ({e.Message})");
+            }
         }
     }
 

@@ -98,7 +98,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public void StartCoroutine(string methodName) => Engine.Run(this, Engine.Send(this, methodName) as IEnumerator);
+        public void StartCoroutine(string methodName) => Engine.StartRoutine(this, Engine.Send(this, methodName) as IEnumerator);
     }
 
     public class ScriptableObject : Object
@@ -248,7 +248,7 @@ namespace UnityEngine
             foreach (MonoBehaviour script in scripts.Where(s => s.isActiveAndEnabled && !s.started))
             {
                 script.started = true;
-                Run(script, Send(script, "Start") as IEnumerator);
+                StartRoutine(script, Send(script, "Start") as IEnumerator);
             }
             foreach (MonoBehaviour script in scripts.Where(s => s.isActiveAndEnabled))
             {
@@ -281,7 +281,7 @@ namespace UnityEngine
             scenes[index].build();
         }
 
-        public static void Run(MonoBehaviour owner, IEnumerator steps)
+        public static void StartRoutine(MonoBehaviour owner, IEnumerator steps)
         {
             if (steps != null)
             {
