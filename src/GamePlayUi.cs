@@ -1,3 +1,4 @@
+using System.Collections;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,17 +33,18 @@ public class GamePlayUi : MonoBehaviour
                 // above the array length throws here.
                 playerObj.transform.position = PlayerSpawnPoints[PlayerPrefs.GetInt("LevelSelected") - 1].transform.position;
                 InputComponent = playerObj.GetComponent<InputControl>();
-                // Starting a coroutine by name runs the method, which fills the objective text.
+                // Starting a coroutine by name runs the method, which types out the objective text.
                 StartCoroutine("ObjectiveTextShow");
         }
 
-        void ObjectiveTextShow()
+        IEnumerator ObjectiveTextShow()
         {
-                // Appends one character at a time onto whatever ObjectiveText already holds;
+                // Appends one character a frame onto whatever ObjectiveText already holds;
                 // calling this twice doubles the text.
                 foreach (char item in ObjectiveString[PlayerPrefs.GetInt("LevelSelected") - 1].ToCharArray())
                 {
                         ObjectiveText.text += item;
+                        yield return null;
                 }
         }
 
@@ -311,6 +313,8 @@ public class GamePlayUi : MonoBehaviour
         {
                 SoundManager.instance.OnButtonPressedSound();
                 loadingImage.gameObject.SetActive(true);
+                // Time scale is reset as in RestartPressed, since Next follows level complete.
+                Time.timeScale = 1;
                 // Level 5 is the last level; from there Next returns to the main menu instead of
                 // going to level 6.
                 if (PlayerPrefs.GetInt("LevelSelected") == 5)
@@ -324,13 +328,14 @@ public class GamePlayUi : MonoBehaviour
                 }
         }
         /// <summary>
-        /// Time.timeScale is not reset here, so the main menu can open with it still 0 after pause,
+        /// Time.timeScale is reset here, so the main menu does not open with it still 0 after pause,
         /// complete or fail.
         /// </summary>
         public void HomePressed()
         {
                 SoundManager.instance.OnButtonPressedSound();
                 loadingImage.gameObject.SetActive(true);
+                Time.timeScale = 1;
                 SceneManager.LoadScene("MainMenu");
         }
         public void OkPressed()

@@ -130,7 +130,7 @@ public class JobTests
     [Fact]
     public void GamePlayStartsAtTheLevelsSpawnPointWithItsObjective()
     {
-        Assert.Contains("scene loaded: GamePlay (3)", Play(ToLevel + "2\nwait 0.1"));
+        Assert.Contains("scene loaded: GamePlay (3)", Play(ToLevel + "2\nwait 0.5"));
         Assert.Equal(2, PlayerPrefs.GetInt("LevelSelected"));
         Assert.Equal(GameObject.Find("SpawnPoint2").transform.position, GameObject.Find("FPS Player").transform.position);
         Assert.Equal("Objective of level 2", Get<Text>("ObjectiveText").text);
@@ -200,16 +200,18 @@ public class JobTests
         Then("GamePlayUi.PausePressed\nGamePlayUi.RestartPressed\nwait 0.1");
         Assert.Equal(1, Time.timeScale);
         Assert.NotNull(GameObject.Find("ObjectiveImage"));
-        Assert.Contains("scene loaded: GamePlay (3)", Then("GamePlayUi.NextPressed\nwait 0.1"));
+        Assert.Contains("scene loaded: GamePlay (3)", Then("GamePlayUi.NextPressed\nwait 0.5"));
         Assert.Equal("Objective of level 2", Get<Text>("ObjectiveText").text);
-        Assert.Contains("scene loaded: MainMenu (1)", Then("GamePlayUi.HomePressed\nwait 0.1"));
+        Assert.Contains("scene loaded: MainMenu (1)", Then("GamePlayUi.PausePressed\nGamePlayUi.HomePressed\nwait 0.1"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
     public void NextFromTheLastLevelGoesToTheMainMenu()
     {
-        Assert.Contains("scene loaded: MainMenu (1)", Play(ToLevel + "5\nwait 0.1\nGamePlayUi.NextPressed\nwait 0.1"));
+        Assert.Contains("scene loaded: MainMenu (1)", Play(ToLevel + "5\nwait 0.1\nGamePlayUi.LevelComplete\nGamePlayUi.NextPressed\nwait 0.1"));
         Assert.Equal(5, PlayerPrefs.GetInt("LevelSelected"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
