@@ -7,7 +7,7 @@ public class Timer : MonoBehaviour {
         public int Minute;
         public float Seconds = 0;
         public Text TimerText;
-        bool IsTimeComplete = true;
+        bool IsTimeRunning = true;
 
         void Update() {
                 ShowTimer();
@@ -22,9 +22,9 @@ public class Timer : MonoBehaviour {
                         Minute--;
                         Seconds = 59;
                 }
-                else if(Minute == 0 && Seconds <= 0 && IsTimeComplete == true)
+                else if(Minute == 0 && Seconds <= 0 && IsTimeRunning == true)
                 {
-                        IsTimeComplete = false;
+                        IsTimeRunning = false;
                         FindObjectOfType<GamePlayUi>().LevelFailed();
                 }
                 
